@@ -1,0 +1,15 @@
+using General;
+using UnityEngine;
+
+public class Win : MonoBehaviour
+{
+
+	private void Start()
+	{
+		// Silences this screen's audio when game music is off.
+		if(!StaticVariables.Instance.GameMusic)
+		{
+			GetComponent<AudioSource>().volume = 0;
+		}
+	}
+}
