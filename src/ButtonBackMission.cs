@@ -5,7 +5,7 @@ public class ButtonBackMission : MonoBehaviour
 	void OnClick ()
 	{
 		// Removes the banner before closing the door with the "menu" target.
-		Singleton<PlatformPackage.PlatformEvent>.Instance.destroyBannerAds();
+		Singleton<PlatformPackage.PlatformEvent>.Instance.destroyBannerAds.Invoke();
 		if (General.StaticVariables.Instance.GameSound) {
 			GetComponent<AudioSource> ().Play ();
 		}

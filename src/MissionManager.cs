@@ -18,7 +18,7 @@ public class MissionManager : SingletonMonoBehaviour<MissionManager>
 
 	private void Start(){
 		Singleton<PlatformPackage.PlatformEvent>.Instance.analyticViewName = "Mission";
-		Singleton<PlatformPackage.PlatformEvent>.Instance.analyticView();
+		Singleton<PlatformPackage.PlatformEvent>.Instance.analyticView.Invoke();
 	}
 	public void ShowRatePopup(){
 		bool noRate = PlayerPrefs.GetInt ("KEY_NO_RATE", 0) == 1;

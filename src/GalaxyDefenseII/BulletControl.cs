@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using PathologicalGames;
 using General;
 
 namespace GalaxyDefenseII
@@ -44,7 +43,7 @@ namespace GalaxyDefenseII
             transform.Translate(new Vector3(0, -1, 0) * Time.deltaTime * m_Speed);
             m_Distance += Time.deltaTime * m_Speed;
             // 超出炮的射程后销毁
-            if (m_Distance >= Cannon.Instance.GetRange(m_Type))
+            if (m_Distance >= Cannon.Instance.GetRange(m_Type - 1))
             {
                 ReturnToPool();
             }

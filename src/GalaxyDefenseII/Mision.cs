@@ -16,7 +16,7 @@ namespace GalaxyDefenseII
 		void Start ()
 		{
 			General.StaticVariables.Instance.GamePause = false;
-			Singleton<PlatformPackage.PlatformEvent>.Instance.showBannerAdsBot();
+			Singleton<PlatformPackage.PlatformEvent>.Instance.showBannerAdsBot.Invoke();
 			// Music starts one second after the scene begins.
 			Invoke ("PlayAudio", 1f);
 		}
@@ -39,7 +39,7 @@ namespace GalaxyDefenseII
 					Destroy (purchasePanel);
 					return;
 				}
-				Singleton<PlatformPackage.PlatformEvent>.Instance.destroyBannerAds();
+				Singleton<PlatformPackage.PlatformEvent>.Instance.destroyBannerAds.Invoke();
 				GameObject.Find ("door").GetComponent<DoorControl> ().CloseTheDoor ("menu");
 			}
 		}

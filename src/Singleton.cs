@@ -1,0 +1,16 @@
+/// <summary>
+/// Plain (non-component) singleton; the instance is made on first use.
+/// </summary>
+public class Singleton<T> where T : class, new()
+{
+	private static T instance;
+
+	public static T Instance {
+		get {
+			if (instance == null) {
+				instance = new T ();
+			}
+			return instance;
+		}
+	}
+}

@@ -1,0 +1,40 @@
+// Plain stand-in of the anti-cheat toolkit the scripts call: an int kept in plain form, prefs handed on to PlayerPrefs and a detector that only keeps its callback.
+using System;
+using UnityEngine;
+
+namespace CodeStage.AntiCheat.ObscuredTypes
+{
+    [Serializable]
+    public struct ObscuredInt : IEquatable<ObscuredInt>
+    {
+        [SerializeField] private int value;
+
+        public ObscuredInt(int value) { this.value = value; }
+
+        public static implicit operator ObscuredInt(int value) { return new ObscuredInt(value); }
+        public static implicit operator int(ObscuredInt value) { return value.value; }
+        public static ObscuredInt operator ++(ObscuredInt a) { return new ObscuredInt(a.value + 1); }
+        public static ObscuredInt operator --(ObscuredInt a) { return new ObscuredInt(a.value - 1); }
+
+        public bool Equals(ObscuredInt other) { return value == other.value; }
+        public override bool Equals(object obj) { return obj is ObscuredInt && Equals((ObscuredInt)obj); }
+        public override int GetHashCode() { return value.GetHashCode(); }
+        public override string ToString() { return value.ToString(); }
+    }
+
+    public static class ObscuredPrefs
+    {
+        public static int GetInt(string key, int defaultValue = 0) { return PlayerPrefs.GetInt(key, defaultValue); }
+        public static void SetInt(string key, int value) { PlayerPrefs.SetInt(key, value); }
+    }
+}
+
+namespace CodeStage.AntiCheat.Detectors
+{
+    public class ObscuredCheatingDetector
+    {
+        public static Action Callback { get; private set; }
+
+        public static void StartDetection(Action callback) { Callback = callback; }
+    }
+}

@@ -1,0 +1,53 @@
+// Plain stand-in of part of the UnityEngine API: inspector attributes, key codes, player prefs and events.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    [AttributeUsage(AttributeTargets.All)]
+    public sealed class SerializeFieldAttribute : Attribute { }
+
+    [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
+    public sealed class HideInInspectorAttribute : Attribute { }
+
+    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
+    public sealed class HeaderAttribute : Attribute
+    {
+        public readonly string header;
+        public HeaderAttribute(string header) { this.header = header; }
+    }
+
+    [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
+    public sealed class ContextMenuAttribute : Attribute
+    {
+        public readonly string menuItem;
+        public ContextMenuAttribute(string itemName) { menuItem = itemName; }
+    }
+
+    public enum KeyCode { None, Backspace, Tab, Return, Escape, Space, UpArrow, DownArrow, RightArrow, LeftArrow, Mouse0, Mouse1 }
+
+    public static class PlayerPrefs
+    {
+        static readonly Dictionary<string, int> ints = new Dictionary<string, int>();
+        public static int GetInt(string key, int defaultValue = 0) => ints.TryGetValue(key, out int v) ? v : defaultValue;
+        public static void SetInt(string key, int value) { ints[key] = value; }
+        public static bool HasKey(string key) => ints.ContainsKey(key);
+        public static void DeleteAll() { ints.Clear(); }
+        public static void Save() { }
+    }
+}
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+
+    [Serializable]
+    public class UnityEvent
+    {
+        readonly List<UnityAction> listeners = new List<UnityAction>();
+        public void AddListener(UnityAction call) { listeners.Add(call); }
+        public void RemoveListener(UnityAction call) { listeners.Remove(call); }
+        public void RemoveAllListeners() { listeners.Clear(); }
+        public void Invoke() { foreach (UnityAction a in listeners.ToArray()) a?.Invoke(); }
+    }
+}
