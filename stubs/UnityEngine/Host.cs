@@ -177,6 +177,8 @@ namespace UnityEngine
 			Time.timeScale = 1;
 			Input.held = Input.down = Input.up = false;
 			Input.mousePosition = Vector3.zero;
+			Screen.width = 1024;
+			Screen.height = 768;
 			PlayerPrefs.DeleteAll ();
 		}
 
