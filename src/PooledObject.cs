@@ -6,13 +6,19 @@ using UnityEngine;
 public class PooledObject : MyCustom.CustomMonoBehaviour
 {
 	public ObjectPool Pool { get; set; }
+	// Kept on the template, since spawners rename the template that the pool hands out first and
+	// GetPool finds a pool by the template's name.
+	[System.NonSerialized] private ObjectPool poolForPrefab;
 
 	/// <summary>
 	/// Called on a template: takes an instance from the template's pool.
 	/// </summary>
 	public T GetPooledInstance<T> () where T : PooledObject
 	{
-		return (T)ObjectPool.GetPool (this).GetObject ();
+		if (!poolForPrefab) {
+			poolForPrefab = ObjectPool.GetPool (this);
+		}
+		return (T)poolForPrefab.GetObject ();
 	}
 
 	/// <summary>
