@@ -226,6 +226,8 @@ namespace GalaxyDefenseII
     {
       SetAnimationSpeed(0);
       m_IsUpgraded = true;
+      // Set at once: the next Update would otherwise start MonsterDestroy and pay for the new form.
+      isDead = true;
       // Each pair of types maps to one transformed type, e.g. 13 or 14 becomes 22.
       if (typeOfMonster == 11 || typeOfMonster == 12)
         typeOfMonster = 21;
