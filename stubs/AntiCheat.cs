@@ -5,7 +5,7 @@ using UnityEngine;
 namespace CodeStage.AntiCheat.ObscuredTypes
 {
     [Serializable]
-    public struct ObscuredInt : IEquatable<ObscuredInt>
+    public struct ObscuredInt
     {
         [SerializeField] private int value;
 
@@ -16,9 +16,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public static ObscuredInt operator ++(ObscuredInt a) { return new ObscuredInt(a.value + 1); }
         public static ObscuredInt operator --(ObscuredInt a) { return new ObscuredInt(a.value - 1); }
 
-        public bool Equals(ObscuredInt other) { return value == other.value; }
-        public override bool Equals(object obj) { return obj is ObscuredInt && Equals((ObscuredInt)obj); }
-        public override int GetHashCode() { return value.GetHashCode(); }
         public override string ToString() { return value.ToString(); }
     }
 

@@ -7,7 +7,7 @@ namespace DG.Tweening
 {
     public enum PathType { Linear, CatmullRom }
     public enum PathMode { Ignore, Full3D, TopDown2D, Sidescroller2D }
-    public enum Ease { Unset, Linear, InOutQuad, OutQuad }
+    public enum Ease { Linear }
 
     public delegate void TweenCallback();
     public delegate void TweenCallback<T>(T value);
@@ -24,7 +24,6 @@ namespace DG.Tweening
         internal float elapsed;
         internal bool paused, started, live, completed, lookAt;
         internal int waypoint = -1;
-        internal Ease ease = Ease.OutQuad;
         internal TweenCallback onComplete;
         internal TweenCallback<int> onWaypointChange;
 
@@ -53,7 +52,7 @@ namespace DG.Tweening
             }
             elapsed = Mathf.Min(elapsed + delta, duration);
             if (elapsed >= duration) Finish();
-            else Place(Eased(elapsed / duration) * length);
+            else Place(elapsed / duration * length);
         }
 
         internal void Finish()
@@ -63,16 +62,6 @@ namespace DG.Tweening
             TweenManager.Remove(this);
             completed = true;
             if (onComplete != null) onComplete();
-        }
-
-        private float Eased(float x)
-        {
-            switch (ease)
-            {
-                case Ease.Linear: return x;
-                case Ease.InOutQuad: return x < 0.5f ? 2 * x * x : 1 - 2 * (1 - x) * (1 - x);
-                default: return 1 - (1 - x) * (1 - x);
-            }
         }
 
         private void Place(float distance)
@@ -144,10 +133,10 @@ namespace DG.Tweening
             return tween;
         }
 
-        public static int DOKill(this Transform t, bool complete = false)
+        public static int DOKill(this Transform t)
         {
             List<Tween> found = TweenManager.Of(t);
-            foreach (Tween tween in found) tween.Kill(complete);
+            foreach (Tween tween in found) tween.Kill();
             return found.Count;
         }
     }
@@ -155,22 +144,16 @@ namespace DG.Tweening
     public static class TweenSettingsExtensions
     {
         public static T SetLookAt<T>(this T t, float lookAhead) where T : Tween { t.lookAt = true; return t; }
-        public static T SetEase<T>(this T t, Ease ease) where T : Tween { t.ease = ease; return t; }
+        public static T SetEase<T>(this T t, Ease ease) where T : Tween { return t; }
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
         public static T OnWaypointChange<T>(this T t, TweenCallback<int> action) where T : Tween { t.onWaypointChange = action; return t; }
     }
 
     public static class TweenExtensions
     {
-        public static void Kill(this Tween t, bool complete = false)
+        public static void Kill(this Tween t)
         {
-            if (t == null || !t.live) return;
-            if (complete && t.target)
-            {
-                t.elapsed = t.duration;
-                t.Finish();
-            }
-            else TweenManager.Remove(t);
+            if (t != null && t.live) TweenManager.Remove(t);
         }
 
         public static float ElapsedDirectionalPercentage(this Tween t) { return t == null ? 0 : t.Fraction; }

@@ -24,16 +24,14 @@ namespace UnityEngine
         public ContextMenuAttribute(string itemName) { menuItem = itemName; }
     }
 
-    public enum KeyCode { None, Backspace, Tab, Return, Escape, Space, UpArrow, DownArrow, RightArrow, LeftArrow, Mouse0, Mouse1 }
+    public enum KeyCode { None, Escape }
 
     public static class PlayerPrefs
     {
         static readonly Dictionary<string, int> ints = new Dictionary<string, int>();
         public static int GetInt(string key, int defaultValue = 0) => ints.TryGetValue(key, out int v) ? v : defaultValue;
         public static void SetInt(string key, int value) { ints[key] = value; }
-        public static bool HasKey(string key) => ints.ContainsKey(key);
         public static void DeleteAll() { ints.Clear(); }
-        public static void Save() { }
     }
 }
 
@@ -46,8 +44,6 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) { listeners.Add(call); }
-        public void RemoveListener(UnityAction call) { listeners.Remove(call); }
-        public void RemoveAllListeners() { listeners.Clear(); }
         public void Invoke() { foreach (UnityAction a in listeners.ToArray()) a?.Invoke(); }
     }
 }

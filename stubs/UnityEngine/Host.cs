@@ -109,8 +109,6 @@ namespace UnityEngine
 			busy++;
 			try {
 				frame++;
-				Time.frameCount = frame;
-				Time.unscaledDeltaTime = deltaTime;
 				Time.deltaTime = deltaTime * Time.timeScale;
 				now += Time.deltaTime;
 				Time.time = (float)now;
@@ -589,9 +587,7 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get; internal set; }
-		public static float unscaledDeltaTime { get; internal set; }
 		public static float time { get; internal set; }
-		public static int frameCount { get; internal set; }
 		public static float timeScale { get; set; } = 1f;
 	}
 

@@ -209,8 +209,6 @@ namespace UnityEngine
 				}
 			}
 		}
-
-		public bool isActiveAndEnabled { get { return isOn; } }
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -337,8 +335,6 @@ namespace UnityEngine
 		{
 			return Find (name);
 		}
-
-		public int childCount { get { return children.Count; } }
 
 		public IEnumerator GetEnumerator ()
 		{
