@@ -22,6 +22,6 @@ public static class PlatformStandIn
         if (name == "analyticView") return name + " " + platform.analyticViewName;
         if (name == "analyticEvent")
             return name + " " + platform.analyticCataloryName + "/" + platform.analyticActionName + "/" + platform.analyticLabelName;
-        return name;
+        return name.StartsWith("buy") ? name + ": billing answers unpaid" : name;
     }
 }
