@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Reflection;
 using GalaxyDefenseII;
 using UnityEngine;
 using Xunit;
@@ -127,6 +128,21 @@ public class GamePlayTests : GameTest
 		Assert.Equal (19, Game.CountLives);
 		Assert.Empty (Game.Monsters);
 		Assert.Empty (errors);
+	}
+
+	[Fact]
+	public void SetSlowKeepsTheStrongerSlow ()
+	{
+		Load ("gamePlay");
+		var m = Monster (1);
+		string Slow () => typeof(MonsterController).GetField ("slowPercent", BindingFlags.NonPublic | BindingFlags.Instance).GetValue (m)
+			+ "/" + typeof(MonsterController).GetField ("slowTime", BindingFlags.NonPublic | BindingFlags.Instance).GetValue (m);
+		m.SetSlow (2, 0);
+		m.SetSlow (1, 0);
+		Assert.Equal ("0/2", Slow ());
+		m.SetSlow (1, -5);
+		m.SetSlow (3, 0);
+		Assert.Equal ("-5/1", Slow ());
 	}
 
 	[Fact]

@@ -442,7 +442,7 @@ namespace UnityEngine
 		{
 			for (Type t = source.GetType (); t != stop && t != typeof(object); t = t.BaseType) {
 				foreach (FieldInfo f in t.GetFields (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-					if (!f.IsInitOnly && !f.IsNotSerialized && (f.IsPublic || f.IsDefined (typeof(SerializeFieldAttribute))) && Serializable (f.FieldType)) {
+					if (!f.IsInitOnly && !f.IsDefined (typeof(NonSerializedAttribute)) && (f.IsPublic || f.IsDefined (typeof(SerializeFieldAttribute))) && Serializable (f.FieldType)) {
 						f.SetValue (target, CopyValue (f.GetValue (source), map));
 					}
 				}
