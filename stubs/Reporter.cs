@@ -13,13 +13,13 @@ public class Reporter : MonoBehaviour
 
     private void Collect(string condition, string stackTrace, LogType type)
     {
-        lock (lines) lines.Add("[log viewer] " + type + ": " + condition);
+        lines.Add("[log viewer] " + type + ": " + condition);
     }
 
     public void OnGUIDraw()
     {
-        string[] drawn;
-        lock (lines) { drawn = lines.ToArray(); lines.Clear(); }
+        string[] drawn = lines.ToArray();
+        lines.Clear();
         foreach (string line in drawn) Console.WriteLine(line);
     }
 }
