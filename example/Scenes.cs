@@ -93,9 +93,8 @@ public static class Scenes
 		GameObject loading = Make ("loading");
 		loading.SetActive (false);
 		Make ("Mision").AddComponent<Mision> ();
-		GameObject arrow = Make ("target", map.transform);
+		GameObject arrow = Make ("target", map.transform, 2, 0);
 		arrow.AddComponent<Target> ();
-		arrow.SetActive (false);
 		MissionManager manager = Make ("missionManager").AddComponent<MissionManager> ();
 		manager.targetArrow = arrow;
 		manager.door = GameObject.Find ("door").GetComponent<DoorControl> ();

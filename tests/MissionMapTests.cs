@@ -162,8 +162,14 @@ public class MissionMapTests : GameTest
 	}
 
 	[Fact]
-	public void UnlockedMapButtonStartsTheMission ()
+	public void UnlockedMapButtonStartsTheMissionAndANewSaveStartsMissionOne ()
 	{
+		Map (0);
+		Host.Run (1);
+		Send ("mission1", "OnClickButton");
+		Host.Run (0.6f);
+		Assert.Equal ("gamePlay", Scene);
+		Assert.Equal (1, Game.CurrentMission);
 		Map (3);
 		Host.Run (1);
 		Send ("mission2", "OnClickButton");
