@@ -1,4 +1,4 @@
-// Plain stand-in of the anti-cheat toolkit the scripts call: an int kept in plain form, prefs handed on to PlayerPrefs and a detector that only keeps its callback.
+// Plain stand-in of the anti-cheat toolkit the scripts call: an int kept in plain form, prefs handed on to PlayerPrefs and a detector that never detects.
 using System;
 using UnityEngine;
 
@@ -30,8 +30,6 @@ namespace CodeStage.AntiCheat.Detectors
 {
     public class ObscuredCheatingDetector
     {
-        public static Action Callback { get; private set; }
-
-        public static void StartDetection(Action callback) { Callback = callback; }
+        public static void StartDetection(Action callback) { }
     }
 }

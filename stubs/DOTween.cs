@@ -6,7 +6,7 @@ using UnityEngine;
 namespace DG.Tweening
 {
     public enum PathType { Linear, CatmullRom }
-    public enum PathMode { Ignore, Full3D, TopDown2D, Sidescroller2D }
+    public enum PathMode { Full3D, TopDown2D }
     public enum Ease { Linear }
 
     public delegate void TweenCallback();
@@ -22,7 +22,7 @@ namespace DG.Tweening
         internal float length;
         internal float duration;
         internal float elapsed;
-        internal bool paused, started, live, completed, lookAt;
+        internal bool started, live, completed, lookAt;
         internal int waypoint = -1;
         internal TweenCallback onComplete;
         internal TweenCallback<int> onWaypointChange;
@@ -117,7 +117,7 @@ namespace DG.Tweening
             float dt = Time.deltaTime;
             foreach (Tween t in tweens.ToArray())
             {
-                if (!t.live || t.paused) continue;
+                if (!t.live) continue;
                 if (!t.target) Remove(t);
                 else t.Advance(dt * t.timeScale);
             }
@@ -126,7 +126,7 @@ namespace DG.Tweening
 
     public static class ShortcutExtensions
     {
-        public static Tween DOPath(this Transform t, Vector3[] path, float duration, PathType pathType = PathType.Linear, PathMode pathMode = PathMode.Full3D, int resolution = 10)
+        public static Tween DOPath(this Transform t, Vector3[] path, float duration, PathType pathType, PathMode pathMode, int resolution)
         {
             Tween tween = new Tween(t, path, duration);
             TweenManager.Add(tween);
@@ -168,8 +168,7 @@ namespace DG.Tweening
 
         private void Awake()
         {
-            tween = new Tween(transform, wps.ToArray(), 1) { paused = true };
-            TweenManager.Add(tween);
+            tween = new Tween(transform, wps.ToArray(), 1);
         }
     }
 }

@@ -1,14 +1,12 @@
-// Plain stand-in of the Spine runtime the scripts call: skeleton data, animation state and a renderer component that only record what they are told.
+// Plain stand-in of the Spine runtime the scripts call: skeleton data, animation state and a renderer component that record the time scales they are told and play nothing.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace Spine
 {
     public class Animation
     {
-        public string name;
-        public Animation(string name) { this.name = name; }
+        public Animation(string name) { }
     }
 
     public class ExposedList<T>
@@ -36,27 +34,15 @@ namespace Spine
 
     public class TrackEntry
     {
-        public int TrackIndex;
-        public Animation Animation;
-        public bool Loop;
     }
 
     public class AnimationState
     {
         public float TimeScale = 1;
-        private readonly Dictionary<int, TrackEntry> tracks = new Dictionary<int, TrackEntry>();
 
         public TrackEntry SetAnimation(int trackIndex, Animation animation, bool loop)
         {
-            TrackEntry entry = new TrackEntry { TrackIndex = trackIndex, Animation = animation, Loop = loop };
-            tracks[trackIndex] = entry;
-            return entry;
-        }
-
-        public TrackEntry GetCurrent(int trackIndex)
-        {
-            TrackEntry entry;
-            return tracks.TryGetValue(trackIndex, out entry) ? entry : null;
+            return new TrackEntry();
         }
     }
 }

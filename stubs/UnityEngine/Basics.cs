@@ -13,18 +13,16 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
     public sealed class HeaderAttribute : Attribute
     {
-        public readonly string header;
-        public HeaderAttribute(string header) { this.header = header; }
+        public HeaderAttribute(string header) { }
     }
 
     [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
     public sealed class ContextMenuAttribute : Attribute
     {
-        public readonly string menuItem;
-        public ContextMenuAttribute(string itemName) { menuItem = itemName; }
+        public ContextMenuAttribute(string itemName) { }
     }
 
-    public enum KeyCode { None, Escape }
+    public enum KeyCode { Escape }
 
     public static class PlayerPrefs
     {

@@ -66,14 +66,8 @@ namespace UnityEngine
 	public abstract class Collider2D : Behaviour
 	{
 		public bool isTrigger;
-		public Vector2 offset;
 
-		internal Vector2 center {
-			get {
-				Vector3 s = transform.lossyScale;
-				return (Vector2)transform.position + new Vector2 (offset.x * s.x, offset.y * s.y);
-			}
-		}
+		internal Vector2 center { get { return transform.position; } }
 
 		/// <summary>Whether a circle at point touches this shape (scale applied, rotation ignored).</summary>
 		internal abstract bool Hits (Vector2 point, float radius);
@@ -130,11 +124,6 @@ namespace UnityEngine
 		public Collider2D collider;
 
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
-
-		public static implicit operator bool (RaycastHit2D hit)
-		{
-			return hit.collider != null;
-		}
 	}
 
 	/// <summary>Casts test the shapes at the origin only: the scripts cast with a zero direction.</summary>

@@ -111,7 +111,6 @@ namespace UnityEngine
 				frame++;
 				Time.deltaTime = deltaTime * Time.timeScale;
 				now += Time.deltaTime;
-				Time.time = (float)now;
 				Input.down = mouseHeld && !Input.held;
 				Input.up = !mouseHeld && Input.held;
 				Input.held = mouseHeld;
@@ -171,7 +170,7 @@ namespace UnityEngine
 			busy = buildingAsset = frame = 0;
 			buildingScene = mouseHeld = false;
 			now = 0;
-			Time.time = Time.deltaTime = 0;
+			Time.deltaTime = 0;
 			Time.timeScale = 1;
 			Input.held = Input.down = Input.up = false;
 			Input.mousePosition = Vector3.zero;
@@ -559,7 +558,7 @@ namespace UnityEngine
 			pendingScene = null;
 			busy++;
 			try {
-				foreach (GameObject go in objects.Where (go => !go.isAsset && !go.dontDestroy && go.transform.parent == null).ToList ()) {
+				foreach (GameObject go in objects.Where (go => !go.isAsset && go.transform.parent == null).ToList ()) {
 					Destroy (go);
 				}
 				activeScene = name;
@@ -587,7 +586,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get; internal set; }
-		public static float time { get; internal set; }
 		public static float timeScale { get; set; } = 1f;
 	}
 
@@ -636,8 +634,6 @@ namespace UnityEngine
 	public enum LogType
 	{
 		Error,
-		Assert,
-		Warning,
 		Log,
 		Exception
 	}
@@ -685,15 +681,11 @@ namespace UnityEngine
 		}
 	}
 
-	public class YieldInstruction
+	public sealed class Coroutine
 	{
 	}
 
-	public sealed class Coroutine : YieldInstruction
-	{
-	}
-
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
 		internal readonly float seconds;
 

@@ -48,11 +48,6 @@ namespace UnityEngine
 			return id;
 		}
 
-		public override string ToString ()
-		{
-			return name;
-		}
-
 		public static Object Instantiate (Object original)
 		{
 			return Host.Clone (original, null, null);
@@ -73,12 +68,6 @@ namespace UnityEngine
 			Host.Destroy (obj);
 		}
 
-		public static void DontDestroyOnLoad (Object target)
-		{
-			GameObject go = target as GameObject ?? ((Component)target).gameObject;
-			go.transform.root.gameObject.dontDestroy = true;
-		}
-
 		public static T FindObjectOfType<T> () where T : Object
 		{
 			foreach (GameObject go in Host.SceneObjects ()) {
@@ -94,13 +83,9 @@ namespace UnityEngine
 	public sealed class GameObject : Object
 	{
 		internal readonly List<Component> components = new List<Component> ();
-		internal bool isAsset, dontDestroy, active = true;
+		internal bool isAsset, active = true;
 		public string tag = "Untagged";
 		public int layer;
-
-		public GameObject () : this ("New Game Object")
-		{
-		}
 
 		public GameObject (string name)
 		{
@@ -153,11 +138,6 @@ namespace UnityEngine
 		public void SendMessage (string methodName)
 		{
 			Host.Send (this, methodName, null, false);
-		}
-
-		public void SendMessage (string methodName, object value)
-		{
-			Host.Send (this, methodName, value, true);
 		}
 
 		public static GameObject Find (string name)
@@ -252,8 +232,6 @@ namespace UnityEngine
 		internal readonly List<Transform> children = new List<Transform> ();
 
 		public Transform parent { get { return parentT; } set { SetParent (value, true); } }
-
-		public Transform root { get { return parentT == null ? this : parentT.root; } }
 
 		public void SetParent (Transform newParent, bool worldPositionStays)
 		{
