@@ -25,9 +25,9 @@ namespace GalaxyDefenseII {
 
 		private bool isPotherActive = false;
 
-		private int layerMaskRaycastAvailable = 1 << LayerMask.NameToLayer("Available");
+		private int layerMaskRaycastAvailable;
 
-		private int layerMaskRaycastCannon = 1 << LayerMask.NameToLayer("Cannon");
+		private int layerMaskRaycastCannon;
 
 		private float raycastRadius =0.37f;
 		private float subRaycastRadius = 0.01f;
@@ -41,6 +41,9 @@ namespace GalaxyDefenseII {
 		/// </summary>
 		public void OnEnable()
 		{
+			// The engine allows NameToLayer from here, not from a field initializer.
+			layerMaskRaycastAvailable = 1 << LayerMask.NameToLayer("Available");
+			layerMaskRaycastCannon = 1 << LayerMask.NameToLayer("Cannon");
 			cannonControllerExtent.enabled = false;
 			isNotAvailable = false;
 			isDone = false;

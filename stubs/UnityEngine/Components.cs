@@ -147,6 +147,10 @@ namespace UnityEngine
 		/// <summary>A name not met before gets the next free layer, so the same name always gives the same index.</summary>
 		public static int NameToLayer (string layerName)
 		{
+			// As in the engine, a MonoBehaviour's constructor or field initializer may not ask for layers.
+			if (new System.Diagnostics.StackTrace ().GetFrames ().Any (f => f.GetMethod () is System.Reflection.ConstructorInfo c && typeof(MonoBehaviour).IsAssignableFrom (c.DeclaringType))) {
+				throw new System.InvalidOperationException ("NameToLayer can't be called from a MonoBehaviour constructor or field initializer; call it in Awake or Start.");
+			}
 			if (!names.Contains (layerName)) {
 				names.Add (layerName);
 			}
