@@ -244,13 +244,12 @@ public class GamePlayTests : GameTest
 		Host.Run (0.1f);
 		Assert.Equal (-0.4f, s.transform.position.y, 3);
 
-		GameObject t = null;
+		// Two monsters hit at once by a bullet whose target is unset.
 		for (int i = 0; i < 2; i++)
-			(t = Scenes.Make ("m", null, 3, 0, "monster")).AddComponent<CircleCollider2D> ();
+			Scenes.Make ("m", null, 3, 0, "monster").AddComponent<CircleCollider2D> ();
 		Assert.Same (b, BulletSpawner.Instance.Spawn (1, 1));
 		b.transform.position = new Vector3 (2.7f, 0, 0);
 		b.gameObject.SetActive (true);
-		b.SetTarget (t);
 		Host.Step ();
 		Assert.NotNull (Find ("effects BulletExplosion1"));
 		Assert.Null (Find ("effects BulletExplosion1(Clone)"));

@@ -66,7 +66,7 @@ namespace GalaxyDefenseII
                 }
                 else if (isCauseDamage == false)
                 {
-                    pos = target.transform.position;
+                    pos = obj.transform.position;
                     GameObject bulletEx = SingletonMonoBehaviour<EffectSpawner>.Instance.Spawn(EffectKey.BulletExplosion1).gameObject;
                     bulletEx.transform.position = pos;
                     bulletEx.transform.Rotate(new Vector3(0, 0, Random.Range(0f, 360f)));
