@@ -162,10 +162,14 @@ public class MissionMapTests : GameTest
 	}
 
 	[Fact]
-	public void UnlockedMapButtonStartsTheMissionAndANewSaveStartsMissionOne ()
+	public void UnlockedMapButtonStartsTheMissionAndANewSaveStartsOnlyMissionOne ()
 	{
 		Map (0);
 		Host.Run (1);
+		Send ("mission3", "OnClickButton");
+		Host.Run (0.6f);
+		Assert.Equal ("mission", Scene);
+		Assert.Equal (0, Game.CurrentMission);
 		Send ("mission1", "OnClickButton");
 		Host.Run (0.6f);
 		Assert.Equal ("gamePlay", Scene);

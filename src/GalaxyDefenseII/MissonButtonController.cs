@@ -65,6 +65,9 @@ namespace GalaxyDefenseII
 
 		private void ClickWhenLock ()
 		{
+			// Only the next mission after the passed ones may start; the others stay locked.
+			if (missionId != General.StaticVariables.Instance.PassedMission + 1)
+				return;
 			General.StaticVariables.Instance.CurrentMission = missionId;
 			if (GameObject.Find ("target") != null && GameObject.Find ("door") != null) {
 				GameObject.Find ("door").GetComponent<DoorControl> ().CloseTheDoor ("gamePlay");
