@@ -81,13 +81,17 @@ public class GamePlayTests : GameTest
 		Host.Run (0.4f);
 		Assert.Equal (p, m.transform.position);
 		Assert.Equal (0.9f, bar.Find ("red").localScale.x, 3);
+		Hit ("bullet31", m);
 		Host.Run (0.2f);
+		Assert.True (m.GetFreeze ());
+		Assert.Equal (p, m.transform.position);
+		Host.Run (0.4f);
 		Assert.False (m.GetFreeze ());
 		Assert.True (ps.emission.enabled);
 		Assert.True (m.transform.position.x > p.x);
 		Assert.Equal (m.transform.position.x, tires.transform.position.x, 1);
 		Hit ("bullet61", m);
-		Assert.Equal (270, m.GetCurrentHp ());
+		Assert.Equal (230, m.GetCurrentHp ());
 		Assert.NotNull (Find ("effects BulletExplosion3"));
 		Hit ("cyclebom", m);
 		Host.Step ();

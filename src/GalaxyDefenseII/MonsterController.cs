@@ -21,6 +21,8 @@ namespace GalaxyDefenseII
     private float m_Speed;
 
     private bool m_IsFreeze;
+    // Freezes still running; only the last one to end restores the speed.
+    private int m_FreezeCount;
 
     [SerializeField] private Transform m_Shadow;
     [SerializeField] private Transform m_Health;
@@ -367,16 +369,20 @@ namespace GalaxyDefenseII
 
     #region Freeze
     /// <summary>
-    /// Stops the path and the animation for the given time, then always resumes at 100% speed.
+    /// Stops the path and the animation for the given time, then resumes at 100% speed once no
+    /// other freeze is still running.
     /// </summary>
     private IEnumerator Freeze(float time)
     {
+      m_FreezeCount++;
       m_IsFreeze = true;
       SetSpeedPercent(0);
       SetAnimationSpeed(0);
       GalaxyDefenseII.EffectSpawner.Instance.Spawn(EffectKey.BulletExplosion2, transform.position, transform.rotation);
       GalaxyDefenseII.EffectSpawner.Instance.Spawn(EffectKey.BulletExplosion4, transform.position, transform.rotation);
       yield return new WaitForSeconds(time);
+      if (--m_FreezeCount > 0)
+        yield break;
       m_IsFreeze = false;
       SetSpeedPercent(100);
       SetAnimationSpeed(1);
@@ -432,6 +438,7 @@ namespace GalaxyDefenseII
 		public void OnEnable()
 		{
 			m_IsFreeze = false;
+			m_FreezeCount = 0;
 			isDead = false;
  			isRunning = false;
       m_IsFreeze = false;
