@@ -17,7 +17,7 @@ namespace GalaxyDefenseII
 				SingletonMonoBehaviour<SoundManager>.Instance.PlayRocketExplosion ();
 			}
 			if (isSmoke) {
-				SingletonMonoBehaviour<EffectSpawner>.Instance.Spawn (EffectKey.Smudge1, transform.position, new Quaternion());
+				SingletonMonoBehaviour<EffectSpawner>.Instance.Spawn (EffectKey.Smudge1, transform.position, Quaternion.identity);
 			}
 		}
 

@@ -439,6 +439,8 @@ namespace GalaxyDefenseII
 		{
 			m_IsFreeze = false;
 			m_FreezeCount = 0;
+			// 100 is no slow, so any lower percent is recorded.
+			slowPercent = 100;
 			isDead = false;
  			isRunning = false;
       m_IsFreeze = false;

@@ -29,7 +29,8 @@ namespace GalaxyDefenseII
 		{
 			// Flips the shared sound flag and mirrors the new value onto the tick.
 			General.StaticVariables.Instance.GameSound = !General.StaticVariables.Instance.GameSound;
-			sprSelect.enabled = General.StaticVariables.Instance.GameSound;
+			if (sprSelect)
+				sprSelect.enabled = General.StaticVariables.Instance.GameSound;
 		}
 	}
 }
