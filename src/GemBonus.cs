@@ -24,19 +24,19 @@ public class GemBonus : MonoBehaviour
 	{
 		// The full reward is 5 + 2 × mission. Two stars give 70% and fewer give 50%, so mission 10
 		// gives 25, 17 or 12.
-		int tmp = 5 + mission * 2;
+		int fullReward = 5 + mission * 2;
 		int result;
 		if (star == 3)
 		{
-			result = tmp;
+			result = fullReward;
 		}
 		else if (star == 2)
 		{
-			result = (int)(tmp * 0.7f);
+			result = (int)(fullReward * 0.7f);
 		}
 		else
 		{
-			result = (int)(tmp * 0.5f);
+			result = (int)(fullReward * 0.5f);
 		}
 		return result;
 	}

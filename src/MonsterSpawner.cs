@@ -25,14 +25,14 @@ public class MonsterSpawner : SingletonMonoBehaviour<MonsterSpawner> {
 				listPrefabs [id - 1] = prefab;
 			}
 
-			MonsterController waypoint = prefab.GetPooledInstance<MonsterController> ();
+			MonsterController monster_control = prefab.GetPooledInstance<MonsterController> ();
 			// Returned inactive and with old tweens killed, so a reused monster carries no
 			// leftover motion. The caller must activate it.
-			waypoint.gameObject.SetActive (false);
+			monster_control.gameObject.SetActive (false);
 
-			waypoint.transform.DOKill ();
-			waypoint.name = "Monster" + id + "_" + (count++);
-			return waypoint;
+			monster_control.transform.DOKill ();
+			monster_control.name = "Monster" + id + "_" + (count++);
+			return monster_control;
 		} catch (System.Exception) {
 			// Logs the id, then rethrows.
 			Debug.Log (id);

@@ -4,7 +4,7 @@ using System.Collections;
 namespace GalaxyDefenseII {
 	
 	public class AirCraftController : MonoBehaviour {
-		private Vector3 targePositiont;
+		private Vector3 targetPosition;
 
 		private Vector3 startingPosition;
 
@@ -25,20 +25,20 @@ namespace GalaxyDefenseII {
 			}
 			// The start point stays on the circle because y = sqrt(81 - x²), with x kept within
 			// [0, 9] so the root is never negative. For example, x = 5 gives y ≈ 8.83.
-			float abc = 81 - xPos*xPos;
+			float ySquared = 81 - xPos*xPos;
 			float yPos;
 			if (0f > position.y)
 			{
-				yPos = Mathf.Sqrt(abc);
+				yPos = Mathf.Sqrt(ySquared);
 			}
 			else
 			{
-				yPos = -Mathf.Sqrt(abc);
+				yPos = -Mathf.Sqrt(ySquared);
 			}
 			this.startingPosition = new Vector3(xPos,yPos , 0);
 
 			this.transform.position = this.startingPosition;
-			this.targePositiont = position;
+			this.targetPosition = position;
 
 			StartCoroutine(Fire());
 		}
@@ -47,18 +47,18 @@ namespace GalaxyDefenseII {
 			GameObject rocket1 = LoadARocket(new Vector3(-0.7f,0.2f,0));
 			// Detached after spawning so that each rocket flies independently of the aircraft.
 			rocket1.transform .parent = null ;
-			rocket1.GetComponent<AircraftRocket>().AttackWithPosition(this.targePositiont);
+			rocket1.GetComponent<AircraftRocket>().AttackWithPosition(this.targetPosition);
 			GameObject rocket2 = LoadARocket(new Vector3(0.7f,0.2f,0));
 			rocket2.transform .parent = null ;
-			rocket2.GetComponent<AircraftRocket>().AttackWithPosition(this.targePositiont);
+			rocket2.GetComponent<AircraftRocket>().AttackWithPosition(this.targetPosition);
 			// The second pair fires 0.8 seconds after the first.
 			yield return new WaitForSeconds(0.8f);
 			GameObject rocket3 = LoadARocket(new Vector3(-0.7f,0.2f,0));
 			rocket3.transform .parent = null ;
-			rocket3.GetComponent<AircraftRocket>().AttackWithPosition(this.targePositiont);
+			rocket3.GetComponent<AircraftRocket>().AttackWithPosition(this.targetPosition);
 			GameObject rocket4 = LoadARocket(new Vector3(0.7f,0.2f,0));
 			rocket4.transform .parent = null ;
-			rocket4.GetComponent<AircraftRocket>().AttackWithPosition(this.targePositiont);
+			rocket4.GetComponent<AircraftRocket>().AttackWithPosition(this.targetPosition);
 		}
 
 		GameObject LoadARocket(Vector3 localPos)

@@ -17,7 +17,7 @@ namespace GalaxyDefenseII
 		void Start ()
 		{
 			var star = transform.FindChild ("star");
-			var i = transform.FindChild ("lock");
+			var padlock = transform.FindChild ("lock");
 			var num = transform.FindChild ("number");
 		
 			// Test switch marking missions up to 21 as passed; it writes the shared value, not
@@ -30,12 +30,12 @@ namespace GalaxyDefenseII
 				// within 1–3.
 				int index = ObscuredPrefs.GetInt ("PREFIX_KEY_STAR" + mission.ToString (), 1);
 				star.GetComponent<SpriteRenderer> ().sprite = starSprite [index - 1];
-				i.gameObject.SetActive (false);
+				padlock.gameObject.SetActive (false);
 			} else if (General.StaticVariables.Instance.PassedMission == mission - 1) {
 				GetComponent<Animator> ().SetTrigger ("close");
 				num.gameObject.SetActive (false);
 				star.gameObject.SetActive (false);
-				i.gameObject.SetActive (false);
+				padlock.gameObject.SetActive (false);
 			} else {
 				// Missions further ahead keep their lock visible.
 				GetComponent<Animator> ().SetTrigger ("close");

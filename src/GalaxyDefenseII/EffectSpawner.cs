@@ -23,9 +23,9 @@ namespace GalaxyDefenseII
 					listPrefabs.Add (prefab);
 				}
 
-				EffectController bullet_control = prefab.GetPooledInstance<EffectController> ();
-				bullet_control.gameObject.SetActive (true);
-				return bullet_control;
+				EffectController effect_control = prefab.GetPooledInstance<EffectController> ();
+				effect_control.gameObject.SetActive (true);
+				return effect_control;
 			
 			} catch (System.Exception) {
 		
