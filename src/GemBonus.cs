@@ -14,8 +14,8 @@ public class GemBonus : MonoBehaviour
 
 	private void Start()
 	{
-		int star = (int)StaticVariables.Instance.Star;
-		int mission = (int)StaticVariables.Instance.CurrentMission;
+		int star = StaticVariables.Instance.Star;
+		int mission = StaticVariables.Instance.CurrentMission;
 		gemBonus = StarToGem(mission, star);
 		Invoke("Ready", 1f);
 	}

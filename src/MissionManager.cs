@@ -25,7 +25,7 @@ public class MissionManager : SingletonMonoBehaviour<MissionManager>
 		// Prompt appears one second in, only after a win on mission 2 or later, unless the player
 		// opted out.
 		if (!noRate && General.StaticVariables.Instance.CurrentMission >= 2 && General.StaticVariables.Instance.WinMission) {
-			GameObject ratePopup = Instantiate(this.ratePopup) as GameObject;
+			Instantiate(ratePopup);
 		}
 	}
 

@@ -8,7 +8,7 @@ public class ShowStar : MonoBehaviour
   void Start()
   {
     // Expects three entries in stars.
-    int star = (int)StaticVariables.Instance.Star;
+    int star = StaticVariables.Instance.Star;
     StartCoroutine(SetStar(star));
   }
 
@@ -19,11 +19,11 @@ public class ShowStar : MonoBehaviour
   private IEnumerator SetStar(int star)
   {
     yield return new WaitForSeconds(1f);
-    stars[0].GetComponent<UISprite>().enabled = star > 0 ? true : false;
+    stars[0].GetComponent<UISprite>().enabled = star > 0;
     yield return new WaitForSeconds(0.5f);
-    stars[1].GetComponent<UISprite>().enabled = star > 1 ? true : false;
+    stars[1].GetComponent<UISprite>().enabled = star > 1;
     yield return new WaitForSeconds(0.5f);
-    stars[2].GetComponent<UISprite>().enabled = star > 2 ? true : false;
+    stars[2].GetComponent<UISprite>().enabled = star > 2;
 
   }
 }

@@ -139,8 +139,7 @@ namespace GalaxyDefenseII {
 						GameObject pother = Resources.Load("cannons/pother")as GameObject;
 						pother.transform.position = currentPosition;
 
-						GameObject clone;
-						clone = Instantiate(pother)as GameObject;
+						Instantiate(pother);
 
 						isPotherActive = true;
 
@@ -162,8 +161,7 @@ namespace GalaxyDefenseII {
 					if (!isCheckDone)
 					{
 						isCheckDone = true;
-						General.StaticVariables p = General.StaticVariables.Instance;
-						p.TotalMoney -= (Cannon.Instance.GetPrice(this.typeOfCannon - 1));
+						General.StaticVariables.Instance.TotalMoney -= Cannon.Instance.GetPrice(this.typeOfCannon - 1);
 					}
 
 				}

@@ -23,8 +23,7 @@ namespace GalaxyDefenseII
 		/// </summary>
 		private int CalculatorPanelWidth ()
 		{
-			int width = 0;
-			width = Mathf.RoundToInt (((float)Screen.width / Screen.height) * scrollViewHeight);
+			int width = Mathf.RoundToInt (((float)Screen.width / Screen.height) * scrollViewHeight);
 			if (width < 576) {
 				width = 576;
 			} else if (width > 768) {

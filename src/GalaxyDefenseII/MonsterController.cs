@@ -41,7 +41,7 @@ namespace GalaxyDefenseII
     private float speedPercent
     {
       get { return tween.timeScale * 100; }
-      set { if (tween != null) tween.timeScale = (float)value / 100; }
+      set { if (tween != null) tween.timeScale = value / 100; }
     }
 
     enum TypeOfTiresMark
@@ -76,7 +76,7 @@ namespace GalaxyDefenseII
       {
         skeletonDataAsset = skeletonAnimation.skeletonDataAsset;
       }
-      m_CurrentMission = (int)StaticVariables.Instance.CurrentMission;
+      m_CurrentMission = StaticVariables.Instance.CurrentMission;
     }
 
     private void SetPath()
@@ -104,7 +104,7 @@ namespace GalaxyDefenseII
     {
       // Health scales with the mission number: mission 0 gives 1x, mission 7 about 1.33x and
       // mission 21 gives 2x.
-      m_RatioHp = 1f + 1f * (int)StaticVariables.Instance.CurrentMission / 21f;
+      m_RatioHp = 1f + 1f * StaticVariables.Instance.CurrentMission / 21f;
       typeOfMonster = type;
       // The monster tables are indexed from zero, while types start at one.
       m_Value = Monster.Instance.GetValue(typeOfMonster - 1);
@@ -272,12 +272,12 @@ namespace GalaxyDefenseII
     private IEnumerator MonsterDestroy()
     {
       m_CurrentHp = 0;
-			int currentMission = (int)StaticVariables.Instance.CurrentMission;
+			int currentMission = StaticVariables.Instance.CurrentMission;
 			int valueMonster = Monster.Instance.GetValue(typeOfMonster - 1);
-			int numberOfMission = (int)StaticVariables.Instance.NumberOfMission;
+			int numberOfMission = StaticVariables.Instance.NumberOfMission;
 			// The reward grows with mission progress: value 10 in mission 5 of 20 pays (0.25 + 1)
 			// × 10 = 12.
-			StaticVariables.Instance.TotalMoney += (int)((((float)currentMission / (float)numberOfMission) + 1) * (float)valueMonster);
+			StaticVariables.Instance.TotalMoney += (int)(((float)currentMission / numberOfMission + 1) * valueMonster);
       StaticVariables.Instance.RemoveMonster(gameObject);
       Quaternion rotation = transform.rotation;
       rotation.z = Random.Range(0, 2f);
