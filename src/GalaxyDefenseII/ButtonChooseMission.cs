@@ -1,4 +1,3 @@
-using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 
 namespace GalaxyDefenseII
@@ -28,7 +27,7 @@ namespace GalaxyDefenseII
 			if (General.StaticVariables.Instance.PassedMission >= mission) {
 				// Stored star count defaults to 1 and indexes starSprite from 0, so it must stay
 				// within 1–3.
-				int index = ObscuredPrefs.GetInt ("PREFIX_KEY_STAR" + mission.ToString (), 1);
+				int index = General.StaticVariables.Instance.GetStarMission (mission);
 				star.GetComponent<SpriteRenderer> ().sprite = starSprite [index - 1];
 				padlock.gameObject.SetActive (false);
 			} else if (General.StaticVariables.Instance.PassedMission == mission - 1) {
