@@ -71,10 +71,10 @@ namespace UnityEngine
 		public static T Set<T> (this T target, string field, object value) where T : Object
 		{
 			Type t = target.GetType ();
-			while (t.GetField (field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) == null) {
+			FieldInfo f;
+			while ((f = t.GetField (field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)) == null) {
 				t = t.BaseType;
 			}
-			FieldInfo f = t.GetField (field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			f.SetValue (target, f.FieldType.IsEnum ? Enum.ToObject (f.FieldType, value) : value);
 			return target;
 		}
